@@ -87,6 +87,12 @@ sealed class _SmallBasicProgram
   private static Primitive number_for_search;
   private static Primitive coutdown_timer;
   private static Primitive true_or_false_music;
+  [System.STAThread]
+  static void Main()
+  {
+    _Main();
+  }
+  
   internal static void _Main()
   {
     SmallBasicApplication.BeginProgram();
