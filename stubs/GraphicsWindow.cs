@@ -8,6 +8,7 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.Linq;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 
 namespace Microsoft.SmallBasic.Library
@@ -204,7 +205,7 @@ namespace Microsoft.SmallBasic.Library
       shape.Control.Visible = shape.Visible;
     });
 
-    internal static void RaiseKeyUp(Keys key) => Events.Raise(() =>
+    internal static Task RaiseKeyUp(Keys key) => Events.Raise(() =>
     {
       LastKey = key == Keys.Enter ? "Return" : key.ToString();
       KeyUp?.Invoke();
