@@ -119,7 +119,7 @@ public class MapsLoaderTests
       Assert.Equal(CatalogList(list), System.IO.File.ReadAllText(Path.Combine(Here, "Maps Log", list + ".txt")));
     Assert.Equal(string.Concat(lists.Select(list => CatalogList(list) + "\n")), System.IO.File.ReadAllText(Path.Combine(Here, "Log.txt")));
     Assert.Equal(Menu, Texts());
-    Assert.Equal(new[] { 5f, 5f, 5f }, new[] { 1, 5, 9 }.Select(n => Shown().Single(shape => shape.Text == Menu[n - 1]).X - 33));
+    Until(() => Shown().Where(shape => Menu.Contains(shape.Text)).All(shape => shape.X == 38));
   }
 
   [Fact]
