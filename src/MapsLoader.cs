@@ -676,7 +676,7 @@ sealed class _SmallBasicProgram
       number_for_search = 1;
       coutdown_timer = 5;
       Timer.Resume();
-      while (text_for_search_integer != coutdown_timer)
+      while (text_for_search_integer < coutdown_timer)
       {
         text_file = File.ReadLine(path, (number_for_search + 1));
         if (Text.GetIndexOf(text_file, text_from_text_box) != 0)
@@ -713,7 +713,7 @@ sealed class _SmallBasicProgram
   internal static void timer()
   {
     coutdown_timer -= 1;
-    if (text_for_search_integer == coutdown_timer)
+    if (text_for_search_integer >= coutdown_timer)
     {
       Timer.Pause();
     }

@@ -199,6 +199,21 @@ public class MapsLoaderTests
     Assert.Equal(new[] { "Dota LoD", "Dota IMBA" },
       System.IO.File.ReadAllLines(Path.Combine(Here, "Log_Search.txt")).Skip(1).Take(2).Select(line => line.Split('/')[0]));
     Assert.False(TextBox().Visible);
+    // A search whose hits come as the timer ticks ends: its ticks made quick, as on a slow machine.
+    Microsoft.SmallBasic.Library.Timer.Interval = 3;
+    try
+    {
+      for (int search = 0; search < 20; search++)
+      {
+        Press(133, 423);
+        Type("of the");
+        Done(GraphicsWindow.RaiseKeyUp(Keys.Enter));
+      }
+    }
+    finally
+    {
+      Microsoft.SmallBasic.Library.Timer.Interval = 25;
+    }
   }
 
   [Fact]
