@@ -681,8 +681,7 @@ sealed class _SmallBasicProgram
         text_file = File.ReadLine(path, (number_for_search + 1));
         if (Text.GetIndexOf(text_file, text_from_text_box) != 0)
         {
-          index = File.ReadLine(path, (number_for_search + 1));
-          File.WriteLine(path2, (text_for_search_integer + 2), index);
+          File.WriteLine(path2, (text_for_search_integer + 2), text_file);
           text_for_search_integer += 1;
         }
         number_for_search += 1;
