@@ -20,7 +20,7 @@ sealed class _SmallBasicProgram
   private static Primitive refresh_icon_button;
   private static Primitive fon_true_or_false;
   private static Primitive check_connection;
-  private static Primitive fon_true_or_false2;
+  private static Primitive music_true_or_false;
   private static Primitive file_info_text;
   private static Primitive path;
   private static Primitive path2;
@@ -65,9 +65,9 @@ sealed class _SmallBasicProgram
   private static Primitive on_off_button_fon;
   private static Primitive on_off_button2_fon;
   private static Primitive fon_txt_options;
-  private static Primitive on_off_button_fon2;
-  private static Primitive on_off_button2_fon2;
-  private static Primitive fon_txt_options2;
+  private static Primitive on_off_button_music;
+  private static Primitive on_off_button2_music;
+  private static Primitive music_txt_options;
   private static Primitive text_next_back_button;
   private static Primitive info_text;
   private static Primitive text_on_maps_button;
@@ -124,7 +124,7 @@ sealed class _SmallBasicProgram
     refresh_icon_button = (Program.Directory + "\\Icons\\Refresh_Button.png");
     fon_true_or_false = File.ReadLine((Program.Directory + "\\Options.ini"), 1);
     check_connection = File.ReadLine((Program.Directory + "\\Options.ini"), 2);
-    fon_true_or_false2 = File.ReadLine((Program.Directory + "\\Options.ini"), 3);
+    music_true_or_false = File.ReadLine((Program.Directory + "\\Options.ini"), 3);
     file_info_text = File.ReadContents((Program.Directory + "\\Info.txt"));
     path = (Program.Directory + "\\Log.txt");
     path2 = (Program.Directory + "\\Log_Search.txt");
@@ -322,19 +322,19 @@ sealed class _SmallBasicProgram
     fon_txt_options = Shapes.AddText("Черный Фон");
     FC.FCControls.Move(fon_txt_options, 222, 140);
     Shapes.HideShape(fon_txt_options);
-    on_off_button_fon2 = Shapes.AddImage(on_off_icon_button);
-    Shapes.Move(on_off_button_fon2, 372, 177);
-    on_off_button2_fon2 = Shapes.AddImage(on_off_icon_button2);
-    Shapes.Move(on_off_button2_fon2, 372, 177);
-    Shapes.SetOpacity(on_off_button_fon2, 90);
-    Shapes.SetOpacity(on_off_button2_fon2, 90);
-    Shapes.HideShape(on_off_button_fon2);
-    Shapes.HideShape(on_off_button2_fon2);
+    on_off_button_music = Shapes.AddImage(on_off_icon_button);
+    Shapes.Move(on_off_button_music, 372, 177);
+    on_off_button2_music = Shapes.AddImage(on_off_icon_button2);
+    Shapes.Move(on_off_button2_music, 372, 177);
+    Shapes.SetOpacity(on_off_button_music, 90);
+    Shapes.SetOpacity(on_off_button2_music, 90);
+    Shapes.HideShape(on_off_button_music);
+    Shapes.HideShape(on_off_button2_music);
     GraphicsWindow.BrushColor = "White";
     GraphicsWindow.FontSize = "16";
-    fon_txt_options2 = Shapes.AddText("Музыка");
-    FC.FCControls.Move(fon_txt_options2, 222, 187);
-    Shapes.HideShape(fon_txt_options2);
+    music_txt_options = Shapes.AddText("Музыка");
+    FC.FCControls.Move(music_txt_options, 222, 187);
+    Shapes.HideShape(music_txt_options);
     GraphicsWindow.BrushColor = "Black";
     GraphicsWindow.FontSize = "19";
     text_next_back_button = Shapes.AddText("1");
@@ -351,12 +351,12 @@ sealed class _SmallBasicProgram
     FC.FCControls.RegisterMouseEnterEvent(on_off_button2_fon, "Move_shape_ON_OFF_out");
     FC.FCControls.RegisterMouseLeaveEvent(on_off_button2_fon, "Move_shape_ON_OFF_in");
     FC.FCControls.RegisterMouseUpEvent(on_off_button2_fon, "Shape_Mouse_ON_OFF_Up2");
-    FC.FCControls.RegisterMouseEnterEvent(on_off_button_fon2, "Move_shape_ON_OFF2_out");
-    FC.FCControls.RegisterMouseLeaveEvent(on_off_button_fon2, "Move_shape_ON_OFF2_in");
-    FC.FCControls.RegisterMouseUpEvent(on_off_button_fon2, "Shape_Mouse_ON_OFF2_Up2");
-    FC.FCControls.RegisterMouseEnterEvent(on_off_button2_fon2, "Move_shape_ON_OFF2_out");
-    FC.FCControls.RegisterMouseLeaveEvent(on_off_button2_fon2, "Move_shape_ON_OFF2_in");
-    FC.FCControls.RegisterMouseUpEvent(on_off_button2_fon2, "Shape_Mouse_ON_OFF2_Up2");
+    FC.FCControls.RegisterMouseEnterEvent(on_off_button_music, "Move_shape_ON_OFF2_out");
+    FC.FCControls.RegisterMouseLeaveEvent(on_off_button_music, "Move_shape_ON_OFF2_in");
+    FC.FCControls.RegisterMouseUpEvent(on_off_button_music, "Shape_Mouse_ON_OFF2_Up2");
+    FC.FCControls.RegisterMouseEnterEvent(on_off_button2_music, "Move_shape_ON_OFF2_out");
+    FC.FCControls.RegisterMouseLeaveEvent(on_off_button2_music, "Move_shape_ON_OFF2_in");
+    FC.FCControls.RegisterMouseUpEvent(on_off_button2_music, "Shape_Mouse_ON_OFF2_Up2");
     GraphicsWindow.PenColor = "Black";
     GraphicsWindow.PenWidth = "3";
     Rezoh.Ru.RZGraphicsWindow.SetWindowState("Normal");
@@ -419,9 +419,9 @@ sealed class _SmallBasicProgram
       Shapes.HideShape(fon_txt_options);
       Shapes.HideShape(on_off_button_fon);
       Shapes.HideShape(on_off_button2_fon);
-      Shapes.HideShape(fon_txt_options2);
-      Shapes.HideShape(on_off_button_fon2);
-      Shapes.HideShape(on_off_button2_fon2);
+      Shapes.HideShape(music_txt_options);
+      Shapes.HideShape(on_off_button_music);
+      Shapes.HideShape(on_off_button2_music);
       Shapes.HideShape(info_text);
       if (fon_true_or_false == "True")
       {
@@ -475,9 +475,9 @@ sealed class _SmallBasicProgram
     Shapes.HideShape(fon_txt_options);
     Shapes.HideShape(on_off_button_fon);
     Shapes.HideShape(on_off_button2_fon);
-    Shapes.HideShape(fon_txt_options2);
-    Shapes.HideShape(on_off_button_fon2);
-    Shapes.HideShape(on_off_button2_fon2);
+    Shapes.HideShape(music_txt_options);
+    Shapes.HideShape(on_off_button_music);
+    Shapes.HideShape(on_off_button2_music);
     Shapes.HideShape(info_text);
     Shapes.HideShape(back_button);
     Shapes.HideShape(next_button);
@@ -511,9 +511,9 @@ sealed class _SmallBasicProgram
     Shapes.HideShape(fon_txt_options);
     Shapes.HideShape(on_off_button_fon);
     Shapes.HideShape(on_off_button2_fon);
-    Shapes.HideShape(fon_txt_options2);
-    Shapes.HideShape(on_off_button_fon2);
-    Shapes.HideShape(on_off_button2_fon2);
+    Shapes.HideShape(music_txt_options);
+    Shapes.HideShape(on_off_button_music);
+    Shapes.HideShape(on_off_button2_music);
     Shapes.HideShape(info_text);
     Shapes.HideShape(back_button);
     Shapes.HideShape(next_button);
@@ -523,7 +523,7 @@ sealed class _SmallBasicProgram
     {
       Shapes.ShowShape(ok_button);
       Shapes.ShowShape(fon_txt_options);
-      Shapes.ShowShape(fon_txt_options2);
+      Shapes.ShowShape(music_txt_options);
       if (fon_true_or_false == "True")
       {
         Shapes.ShowShape(on_off_button2_fon);
@@ -532,13 +532,13 @@ sealed class _SmallBasicProgram
       {
         Shapes.ShowShape(on_off_button_fon);
       }
-      if (fon_true_or_false2 == "True")
+      if (music_true_or_false == "True")
       {
-        Shapes.ShowShape(on_off_button2_fon2);
+        Shapes.ShowShape(on_off_button2_music);
       }
-      else if (fon_true_or_false2 == "False")
+      else if (music_true_or_false == "False")
       {
-        Shapes.ShowShape(on_off_button_fon2);
+        Shapes.ShowShape(on_off_button_music);
       }
     }
     else if (button_ok_work == "False")
@@ -547,9 +547,9 @@ sealed class _SmallBasicProgram
       Shapes.HideShape(fon_txt_options);
       Shapes.HideShape(on_off_button_fon);
       Shapes.HideShape(on_off_button2_fon);
-      Shapes.HideShape(fon_txt_options2);
-      Shapes.HideShape(on_off_button_fon2);
-      Shapes.HideShape(on_off_button2_fon2);
+      Shapes.HideShape(music_txt_options);
+      Shapes.HideShape(on_off_button_music);
+      Shapes.HideShape(on_off_button2_music);
     }
     if (show_text_info == "True")
     {
@@ -659,9 +659,9 @@ sealed class _SmallBasicProgram
       Shapes.HideShape(on_off_button_fon);
       Shapes.HideShape(on_off_button2_fon);
       Shapes.HideShape(info_text);
-      Shapes.HideShape(fon_txt_options2);
-      Shapes.HideShape(on_off_button_fon2);
-      Shapes.HideShape(on_off_button2_fon2);
+      Shapes.HideShape(music_txt_options);
+      Shapes.HideShape(on_off_button_music);
+      Shapes.HideShape(on_off_button2_music);
       show_frame();
       show_list();
       Shapes.HideShape(back_button);
@@ -901,9 +901,9 @@ sealed class _SmallBasicProgram
       Shapes.HideShape(on_off_button_fon);
       Shapes.HideShape(on_off_button2_fon);
       Shapes.HideShape(info_text);
-      Shapes.HideShape(fon_txt_options2);
-      Shapes.HideShape(on_off_button_fon2);
-      Shapes.HideShape(on_off_button2_fon2);
+      Shapes.HideShape(music_txt_options);
+      Shapes.HideShape(on_off_button_music);
+      Shapes.HideShape(on_off_button2_music);
       number_of_page = 1;
       page_number_txt = 1;
       number_to_log = 1;
@@ -919,9 +919,9 @@ sealed class _SmallBasicProgram
       Shapes.HideShape(on_off_button_fon);
       Shapes.HideShape(on_off_button2_fon);
       Shapes.HideShape(info_text);
-      Shapes.HideShape(fon_txt_options2);
-      Shapes.HideShape(on_off_button_fon2);
-      Shapes.HideShape(on_off_button2_fon2);
+      Shapes.HideShape(music_txt_options);
+      Shapes.HideShape(on_off_button_music);
+      Shapes.HideShape(on_off_button2_music);
       FC.FCControls.Move(text_next_back_button, 342, 380);
       number_of_page = 1;
       page_number_txt = 1;
@@ -938,9 +938,9 @@ sealed class _SmallBasicProgram
       Shapes.HideShape(on_off_button_fon);
       Shapes.HideShape(on_off_button2_fon);
       Shapes.HideShape(info_text);
-      Shapes.HideShape(fon_txt_options2);
-      Shapes.HideShape(on_off_button_fon2);
-      Shapes.HideShape(on_off_button2_fon2);
+      Shapes.HideShape(music_txt_options);
+      Shapes.HideShape(on_off_button_music);
+      Shapes.HideShape(on_off_button2_music);
       FC.FCControls.Move(text_next_back_button, 342, 380);
       number_of_page = 1;
       page_number_txt = 1;
@@ -957,9 +957,9 @@ sealed class _SmallBasicProgram
       Shapes.HideShape(on_off_button_fon);
       Shapes.HideShape(on_off_button2_fon);
       Shapes.HideShape(info_text);
-      Shapes.HideShape(fon_txt_options2);
-      Shapes.HideShape(on_off_button_fon2);
-      Shapes.HideShape(on_off_button2_fon2);
+      Shapes.HideShape(music_txt_options);
+      Shapes.HideShape(on_off_button_music);
+      Shapes.HideShape(on_off_button2_music);
       FC.FCControls.Move(text_next_back_button, 342, 380);
       number_of_page = 1;
       page_number_txt = 1;
@@ -976,9 +976,9 @@ sealed class _SmallBasicProgram
       Shapes.HideShape(on_off_button_fon);
       Shapes.HideShape(on_off_button2_fon);
       Shapes.HideShape(info_text);
-      Shapes.HideShape(fon_txt_options2);
-      Shapes.HideShape(on_off_button_fon2);
-      Shapes.HideShape(on_off_button2_fon2);
+      Shapes.HideShape(music_txt_options);
+      Shapes.HideShape(on_off_button_music);
+      Shapes.HideShape(on_off_button2_music);
       FC.FCControls.Move(text_next_back_button, 342, 380);
       number_of_page = 1;
       page_number_txt = 1;
@@ -995,9 +995,9 @@ sealed class _SmallBasicProgram
       Shapes.HideShape(on_off_button_fon);
       Shapes.HideShape(on_off_button2_fon);
       Shapes.HideShape(info_text);
-      Shapes.HideShape(fon_txt_options2);
-      Shapes.HideShape(on_off_button_fon2);
-      Shapes.HideShape(on_off_button2_fon2);
+      Shapes.HideShape(music_txt_options);
+      Shapes.HideShape(on_off_button_music);
+      Shapes.HideShape(on_off_button2_music);
       FC.FCControls.Move(text_next_back_button, 342, 380);
       number_of_page = 1;
       page_number_txt = 1;
@@ -1014,9 +1014,9 @@ sealed class _SmallBasicProgram
       Shapes.HideShape(on_off_button_fon);
       Shapes.HideShape(on_off_button2_fon);
       Shapes.HideShape(info_text);
-      Shapes.HideShape(fon_txt_options2);
-      Shapes.HideShape(on_off_button_fon2);
-      Shapes.HideShape(on_off_button2_fon2);
+      Shapes.HideShape(music_txt_options);
+      Shapes.HideShape(on_off_button_music);
+      Shapes.HideShape(on_off_button2_music);
       FC.FCControls.Move(text_next_back_button, 342, 380);
       number_of_page = 1;
       page_number_txt = 1;
@@ -1033,9 +1033,9 @@ sealed class _SmallBasicProgram
       Shapes.HideShape(on_off_button_fon);
       Shapes.HideShape(on_off_button2_fon);
       Shapes.HideShape(info_text);
-      Shapes.HideShape(fon_txt_options2);
-      Shapes.HideShape(on_off_button_fon2);
-      Shapes.HideShape(on_off_button2_fon2);
+      Shapes.HideShape(music_txt_options);
+      Shapes.HideShape(on_off_button_music);
+      Shapes.HideShape(on_off_button2_music);
       FC.FCControls.Move(text_next_back_button, 342, 380);
       number_of_page = 1;
       page_number_txt = 1;
@@ -1177,7 +1177,7 @@ sealed class _SmallBasicProgram
       File.WriteLine((Program.Directory + "\\Options.ini"), 1, fon_true_or_false_write);
       fon_true_or_false = fon_true_or_false_write;
       File.WriteLine((Program.Directory + "\\Options.ini"), 3, music_true_or_false_write);
-      fon_true_or_false2 = music_true_or_false_write;
+      music_true_or_false = music_true_or_false_write;
       play_or_stop_music();
       hide_frame();
     }
@@ -1246,40 +1246,40 @@ sealed class _SmallBasicProgram
   
   internal static void move_shape_on_off2_out()
   {
-    if (FC.FCControls.LastEventSource == on_off_button_fon2)
+    if (FC.FCControls.LastEventSource == on_off_button_music)
     {
-      Shapes.SetOpacity(on_off_button_fon2, 100);
+      Shapes.SetOpacity(on_off_button_music, 100);
     }
-    else if (FC.FCControls.LastEventSource == on_off_button2_fon2)
+    else if (FC.FCControls.LastEventSource == on_off_button2_music)
     {
-      Shapes.SetOpacity(on_off_button2_fon2, 100);
+      Shapes.SetOpacity(on_off_button2_music, 100);
     }
   }
   
   internal static void move_shape_on_off2_in()
   {
-    if (FC.FCControls.LastEventSource == on_off_button_fon2)
+    if (FC.FCControls.LastEventSource == on_off_button_music)
     {
-      Shapes.SetOpacity(on_off_button_fon2, 90);
+      Shapes.SetOpacity(on_off_button_music, 90);
     }
-    else if (FC.FCControls.LastEventSource == on_off_button2_fon2)
+    else if (FC.FCControls.LastEventSource == on_off_button2_music)
     {
-      Shapes.SetOpacity(on_off_button2_fon2, 90);
+      Shapes.SetOpacity(on_off_button2_music, 90);
     }
   }
   
   internal static void shape_mouse_on_off2_up2()
   {
-    if (FC.FCControls.LastEventSource == on_off_button_fon2)
+    if (FC.FCControls.LastEventSource == on_off_button_music)
     {
-      Shapes.HideShape(on_off_button_fon2);
-      Shapes.ShowShape(on_off_button2_fon2);
+      Shapes.HideShape(on_off_button_music);
+      Shapes.ShowShape(on_off_button2_music);
       music_true_or_false_write = "True";
     }
-    else if (FC.FCControls.LastEventSource == on_off_button2_fon2)
+    else if (FC.FCControls.LastEventSource == on_off_button2_music)
     {
-      Shapes.HideShape(on_off_button2_fon2);
-      Shapes.ShowShape(on_off_button_fon2);
+      Shapes.HideShape(on_off_button2_music);
+      Shapes.ShowShape(on_off_button_music);
       music_true_or_false_write = "False";
     }
   }
