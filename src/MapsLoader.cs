@@ -31,7 +31,7 @@ sealed class _SmallBasicProgram
   private static Primitive frame_created;
   private static Primitive text_on_button;
   private static Primitive text_from_text_box;
-  private static Primitive cann_push;
+  private static Primitive can_push;
   private static Primitive left_number;
   private static Primitive server_mail;
   private static Primitive serverport_mail;
@@ -85,7 +85,7 @@ sealed class _SmallBasicProgram
   private static Primitive itz_demo;
   private static Primitive text_for_search_integer;
   private static Primitive number_for_search;
-  private static Primitive coutdown_timer;
+  private static Primitive countdown_timer;
   private static Primitive true_or_false_music;
   [System.STAThread]
   static void Main()
@@ -143,7 +143,7 @@ sealed class _SmallBasicProgram
     text_on_button = Primitive.SetArrayValue("Другое", text_on_button, 8);
     text_on_button = Primitive.SetArrayValue("Выход", text_on_button, 9);
     text_from_text_box = "";
-    cann_push = "False";
+    can_push = "False";
     GraphicsWindow.KeyUp += keyup;
     server_mail = "smtp.yandex.ru";
     serverport_mail = "587";
@@ -674,9 +674,9 @@ sealed class _SmallBasicProgram
       }
       text_for_search_integer = 0;
       number_for_search = 1;
-      coutdown_timer = 5;
+      countdown_timer = 5;
       Timer.Resume();
-      while (text_for_search_integer < coutdown_timer)
+      while (text_for_search_integer < countdown_timer)
       {
         text_file = File.ReadLine(path, (number_for_search + 1));
         if (Text.GetIndexOf(text_file, text_from_text_box) != 0)
@@ -686,14 +686,14 @@ sealed class _SmallBasicProgram
         }
         number_for_search += 1;
       }
-      if (coutdown_timer == 0)
+      if (countdown_timer == 0)
       {
         FC.FCDialogs.T_InformationDialogTitle = "Ошибка поиска";
         FC.FCDialogs.ShowMessageAsInformation((("По запросу: " + text_from_text_box) + " ничего не найдено."));
         Controls.SetTextBoxText(text_box_search, "");
       }
       y_maps = 105;
-      for (integer = 1; integer <= coutdown_timer; integer += 1)
+      for (integer = 1; integer <= countdown_timer; integer += 1)
       {
         text_file = File.ReadLine(path2, (integer + 1));
         index = Text.GetIndexOf(text_file, "/");
@@ -711,12 +711,12 @@ sealed class _SmallBasicProgram
   
   internal static void timer()
   {
-    coutdown_timer -= 1;
-    if (text_for_search_integer >= coutdown_timer)
+    countdown_timer -= 1;
+    if (text_for_search_integer >= countdown_timer)
     {
       Timer.Pause();
     }
-    else if (coutdown_timer == 0)
+    else if (countdown_timer == 0)
     {
       Timer.Pause();
     }
@@ -728,7 +728,7 @@ sealed class _SmallBasicProgram
     {
       Program.End();
     }
-    else if ((GraphicsWindow.LastKey == "Return") && (cann_push == "True"))
+    else if ((GraphicsWindow.LastKey == "Return") && (can_push == "True"))
     {
       shape_mouse_up();
     }
@@ -853,14 +853,14 @@ sealed class _SmallBasicProgram
       {
         Shapes.HideShape(text_box_search);
         left_number = 1;
-        cann_push = "False";
+        can_push = "False";
         get_text();
       }
       else
       {
         Shapes.ShowShape(text_box_search);
         left_number = 0;
-        cann_push = "True";
+        can_push = "True";
       }
     }
   }
