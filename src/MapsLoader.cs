@@ -23,7 +23,7 @@ sealed class _SmallBasicProgram
   private static Primitive music_true_or_false;
   private static Primitive file_info_text;
   private static Primitive path;
-  private static Primitive path2;
+  private static Primitive path_search;
   private static Primitive music;
   private static Primitive x_button;
   private static Primitive x_button2;
@@ -32,7 +32,7 @@ sealed class _SmallBasicProgram
   private static Primitive text_on_button;
   private static Primitive text_from_text_box;
   private static Primitive can_push;
-  private static Primitive left_number;
+  private static Primitive search_box_hidden;
   private static Primitive server_mail;
   private static Primitive serverport_mail;
   private static Primitive login_mail;
@@ -127,7 +127,7 @@ sealed class _SmallBasicProgram
     music_true_or_false = File.ReadLine((Program.Directory + "\\Options.ini"), 3);
     file_info_text = File.ReadContents((Program.Directory + "\\Info.txt"));
     path = (Program.Directory + "\\Log.txt");
-    path2 = (Program.Directory + "\\Log_Search.txt");
+    path_search = (Program.Directory + "\\Log_Search.txt");
     music = (Program.Directory + "\\Music.mp3");
     x_button = 5;
     x_button2 = 38;
@@ -647,11 +647,11 @@ sealed class _SmallBasicProgram
     itz_demo = "False";
     if (itz_demo == "False")
     {
-      File.WriteLine(path2, 2, "");
-      File.WriteLine(path2, 3, "");
-      File.WriteLine(path2, 4, "");
-      File.WriteLine(path2, 5, "");
-      File.WriteLine(path2, 6, "");
+      File.WriteLine(path_search, 2, "");
+      File.WriteLine(path_search, 3, "");
+      File.WriteLine(path_search, 4, "");
+      File.WriteLine(path_search, 5, "");
+      File.WriteLine(path_search, 6, "");
       maps_type = "Search";
       text_from_text_box = Controls.GetTextBoxText(text_box_search);
       Shapes.HideShape(ok_button);
@@ -681,7 +681,7 @@ sealed class _SmallBasicProgram
         text_file = File.ReadLine(path, (number_for_search + 1));
         if (Text.GetIndexOf(text_file, text_from_text_box) != 0)
         {
-          File.WriteLine(path2, (text_for_search_integer + 2), text_file);
+          File.WriteLine(path_search, (text_for_search_integer + 2), text_file);
           text_for_search_integer += 1;
         }
         number_for_search += 1;
@@ -695,7 +695,7 @@ sealed class _SmallBasicProgram
       y_maps = 105;
       for (integer = 1; integer <= countdown_timer; integer += 1)
       {
-        text_file = File.ReadLine(path2, (integer + 1));
+        text_file = File.ReadLine(path_search, (integer + 1));
         index = Text.GetIndexOf(text_file, "/");
         file_name = Primitive.SetArrayValue(Text.GetSubText(text_file, 1, (index - 1)), file_name, integer);
         file_url = Primitive.SetArrayValue(Text.GetSubText(text_file, (index + 1), (Text.GetLength(text_file) - index)), file_url, integer);
@@ -847,19 +847,19 @@ sealed class _SmallBasicProgram
     {
       refresh_log_maps();
     }
-    else if ((FC.FCControls.LastEventSource == Primitive.GetArrayValue(shape_button, 15)) || ((GraphicsWindow.LastKey == "Return") && (left_number == 0)))
+    else if ((FC.FCControls.LastEventSource == Primitive.GetArrayValue(shape_button, 15)) || ((GraphicsWindow.LastKey == "Return") && (search_box_hidden == 0)))
     {
-      if (left_number == 0)
+      if (search_box_hidden == 0)
       {
         Shapes.HideShape(text_box_search);
-        left_number = 1;
+        search_box_hidden = 1;
         can_push = "False";
         get_text();
       }
       else
       {
         Shapes.ShowShape(text_box_search);
-        left_number = 0;
+        search_box_hidden = 0;
         can_push = "True";
       }
     }
