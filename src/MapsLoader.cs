@@ -75,7 +75,7 @@ sealed class _SmallBasicProgram
   private static Primitive button_ok_work;
   private static Primitive show_text_info;
   private static Primitive maps_type;
-  private static Primitive number_of_page;
+  private static Primitive line_of_page;
   private static Primitive number_of_files;
   private static Primitive number_to_log;
   private static Primitive text_file;
@@ -598,18 +598,18 @@ sealed class _SmallBasicProgram
     {
       Shapes.SetText(Primitive.GetArrayValue(text_on_maps_button, integer), "");
     }
-    if (number_of_page == 1)
+    if (line_of_page == 1)
     {
       number_of_files = File.ReadLine(Primitive.GetArrayValue(path_to_log, number_to_log), 1);
     }
-    else if (number_of_page > 1)
+    else if (line_of_page > 1)
     {
-      number_of_files = File.ReadLine(Primitive.GetArrayValue(path_to_log, number_to_log), number_of_page);
+      number_of_files = File.ReadLine(Primitive.GetArrayValue(path_to_log, number_to_log), line_of_page);
     }
     y_maps = 105;
     for (integer = 1; integer <= number_of_files; integer += 1)
     {
-      text_file = File.ReadLine(Primitive.GetArrayValue(path_to_log, number_to_log), (number_of_page + integer));
+      text_file = File.ReadLine(Primitive.GetArrayValue(path_to_log, number_to_log), (line_of_page + integer));
       index = Text.GetIndexOf(text_file, "/");
       file_name = Primitive.SetArrayValue(Text.GetSubText(text_file, 1, (index - 1)), file_name, integer);
       file_url = Primitive.SetArrayValue(Text.GetSubText(text_file, (index + 1), (Text.GetLength(text_file) - index)), file_url, integer);
@@ -904,7 +904,7 @@ sealed class _SmallBasicProgram
       Shapes.HideShape(music_txt_options);
       Shapes.HideShape(on_off_button_music);
       Shapes.HideShape(on_off_button2_music);
-      number_of_page = 1;
+      line_of_page = 1;
       page_number_txt = 1;
       number_to_log = 1;
       Shapes.SetText(text_next_back_button, page_number_txt);
@@ -923,7 +923,7 @@ sealed class _SmallBasicProgram
       Shapes.HideShape(on_off_button_music);
       Shapes.HideShape(on_off_button2_music);
       FC.FCControls.Move(text_next_back_button, 342, 380);
-      number_of_page = 1;
+      line_of_page = 1;
       page_number_txt = 1;
       number_to_log = 2;
       Shapes.SetText(text_next_back_button, page_number_txt);
@@ -942,7 +942,7 @@ sealed class _SmallBasicProgram
       Shapes.HideShape(on_off_button_music);
       Shapes.HideShape(on_off_button2_music);
       FC.FCControls.Move(text_next_back_button, 342, 380);
-      number_of_page = 1;
+      line_of_page = 1;
       page_number_txt = 1;
       number_to_log = 3;
       Shapes.SetText(text_next_back_button, page_number_txt);
@@ -961,7 +961,7 @@ sealed class _SmallBasicProgram
       Shapes.HideShape(on_off_button_music);
       Shapes.HideShape(on_off_button2_music);
       FC.FCControls.Move(text_next_back_button, 342, 380);
-      number_of_page = 1;
+      line_of_page = 1;
       page_number_txt = 1;
       number_to_log = 4;
       Shapes.SetText(text_next_back_button, page_number_txt);
@@ -980,7 +980,7 @@ sealed class _SmallBasicProgram
       Shapes.HideShape(on_off_button_music);
       Shapes.HideShape(on_off_button2_music);
       FC.FCControls.Move(text_next_back_button, 342, 380);
-      number_of_page = 1;
+      line_of_page = 1;
       page_number_txt = 1;
       number_to_log = 5;
       Shapes.SetText(text_next_back_button, page_number_txt);
@@ -999,7 +999,7 @@ sealed class _SmallBasicProgram
       Shapes.HideShape(on_off_button_music);
       Shapes.HideShape(on_off_button2_music);
       FC.FCControls.Move(text_next_back_button, 342, 380);
-      number_of_page = 1;
+      line_of_page = 1;
       page_number_txt = 1;
       number_to_log = 6;
       Shapes.SetText(text_next_back_button, page_number_txt);
@@ -1018,7 +1018,7 @@ sealed class _SmallBasicProgram
       Shapes.HideShape(on_off_button_music);
       Shapes.HideShape(on_off_button2_music);
       FC.FCControls.Move(text_next_back_button, 342, 380);
-      number_of_page = 1;
+      line_of_page = 1;
       page_number_txt = 1;
       number_to_log = 7;
       Shapes.SetText(text_next_back_button, page_number_txt);
@@ -1037,7 +1037,7 @@ sealed class _SmallBasicProgram
       Shapes.HideShape(on_off_button_music);
       Shapes.HideShape(on_off_button2_music);
       FC.FCControls.Move(text_next_back_button, 342, 380);
-      number_of_page = 1;
+      line_of_page = 1;
       page_number_txt = 1;
       number_to_log = 8;
       Shapes.SetText(text_next_back_button, page_number_txt);
@@ -1313,7 +1313,7 @@ sealed class _SmallBasicProgram
     if (FC.FCControls.LastEventSource == next_button)
     {
       Controls.SetSize(next_button, 35, 35);
-      number_of_page += 6;
+      line_of_page += 6;
       page_number_txt += 1;
       Shapes.SetText(text_next_back_button, page_number_txt);
       page_number_move();
@@ -1382,9 +1382,9 @@ sealed class _SmallBasicProgram
     if (FC.FCControls.LastEventSource == back_button)
     {
       Controls.SetSize(back_button, 35, 35);
-      if (number_of_page > 1)
+      if (line_of_page > 1)
       {
-        number_of_page -= 6;
+        line_of_page -= 6;
         page_number_txt -= 1;
         Shapes.SetText(text_next_back_button, page_number_txt);
         page_number_move();
