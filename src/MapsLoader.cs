@@ -1331,23 +1331,23 @@ sealed class _SmallBasicProgram
   
   internal static void page_number_move()
   {
-    if (((page_number_txt > 1) && (page_number_txt < 10)))
+    if ((page_number_txt > 1) && (page_number_txt < 10))
     {
       FC.FCControls.Move(text_next_back_button, 342, 380);
     }
-    else if (((page_number_txt > 9) && (page_number_txt < 100)))
+    else if ((page_number_txt > 9) && (page_number_txt < 100))
     {
       FC.FCControls.Move(text_next_back_button, 336, 380);
     }
-    else if (((page_number_txt > 99) && (page_number_txt < 1000)))
+    else if ((page_number_txt > 99) && (page_number_txt < 1000))
     {
       FC.FCControls.Move(text_next_back_button, 331, 380);
     }
-    else if (((page_number_txt > 999) && (page_number_txt < 10000)))
+    else if ((page_number_txt > 999) && (page_number_txt < 10000))
     {
       FC.FCControls.Move(text_next_back_button, 326, 380);
     }
-    else if (((page_number_txt > 9999) && (page_number_txt < 100000)))
+    else if ((page_number_txt > 9999) && (page_number_txt < 100000))
     {
       FC.FCControls.Move(text_next_back_button, 321, 380);
     }
